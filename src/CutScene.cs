@@ -74,7 +74,7 @@ public class CutScene : MonoBehaviour
         for (int i = 0; i < fullText.Length; i++)
         {
 
-            currentText = fullText.Substring(0, i);
+            currentText = fullText.Substring(0, i + 1);
             txt.GetComponent<Text>().text = currentText;
             if (PlayerPrefs.GetInt("Fx") == 0)
                 GetComponent<AudioSource>().PlayOneShot(alphabet);
@@ -88,7 +88,7 @@ public class CutScene : MonoBehaviour
         for (int i = 0; i < secondText.Length; i++)
         {
 
-            currentText = secondText.Substring(0, i);
+            currentText = secondText.Substring(0, i + 1);
             txt.GetComponent<Text>().text = currentText;
             if (PlayerPrefs.GetInt("Fx") == 0)
                 GetComponent<AudioSource>().PlayOneShot(alphabet);
@@ -102,7 +102,7 @@ public class CutScene : MonoBehaviour
         for (int i = 0; i < Thirdext.Length; i++)
         {
 
-            currentText = Thirdext.Substring(0, i);
+            currentText = Thirdext.Substring(0, i + 1);
             txt.GetComponent<Text>().text = currentText;
             if (PlayerPrefs.GetInt("Fx") == 0)
                 GetComponent<AudioSource>().PlayOneShot(alphabet);
