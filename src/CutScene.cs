@@ -15,9 +15,9 @@ public class CutScene : MonoBehaviour
     public Texture[] ground;
 
     float delay = .1f;
-    string fullText = "在敌机摧毁你的营地之前...";
+    string firstText = "在敌机摧毁你的营地之前...";
     string secondText = "把它们全部击落...";
-    string Thirdext = "准备开始...";
+    string thirdText = "准备开始...";
     string currentText = string.Empty;
     int ttlEnv = 3;
 
@@ -71,10 +71,10 @@ public class CutScene : MonoBehaviour
 
     IEnumerator ShowText()
     {
-        for (int i = 0; i < fullText.Length; i++)
+        for (int i = 0; i < firstText.Length; i++)
         {
 
-            currentText = fullText.Substring(0, i + 1);
+            currentText = firstText.Substring(0, i + 1);
             txt.GetComponent<Text>().text = currentText;
             if (PlayerPrefs.GetInt("Fx") == 0)
                 GetComponent<AudioSource>().PlayOneShot(alphabet);
@@ -99,10 +99,10 @@ public class CutScene : MonoBehaviour
         currentText = string.Empty;
         yield return new WaitForSeconds(1);
 
-        for (int i = 0; i < Thirdext.Length; i++)
+        for (int i = 0; i < thirdText.Length; i++)
         {
 
-            currentText = Thirdext.Substring(0, i + 1);
+            currentText = thirdText.Substring(0, i + 1);
             txt.GetComponent<Text>().text = currentText;
             if (PlayerPrefs.GetInt("Fx") == 0)
                 GetComponent<AudioSource>().PlayOneShot(alphabet);
