@@ -26,9 +26,8 @@ public class headerPanel : MonoBehaviour
 
     public void editName()
     {
-        string get = nameInputs.text;
-        PlayerPrefs.SetString("player_name", get);
-        nameInputs.text =  PlayerPrefs.GetString("player_name", "名字"); ;
+        PlayerPrefs.SetString("player_name", nameInputs.text);
+        nameInputs.text = PlayerPrefs.GetString("player_name", "名字");
         if (nameInputs.text == null)
         {
             transform.Find("you/Text").gameObject.GetComponent<Text>().text = "名字";
